@@ -95,6 +95,7 @@ public class Stage10Manager : MonoBehaviour
         AudioManager.instance.SoundSE("CL_d");
         // Clearing earns picture 14; the toilet game-over earns picture 13.
         PlayerPrefs.SetInt("PICTURE14", 1);
+        PlayerPrefs.SetInt("PIC_NEW", 1);
 
         SendAnalytics("CL");
 
@@ -123,6 +124,7 @@ public class Stage10Manager : MonoBehaviour
         uiManager.StageOut("cl,go/go2");
         AudioManager.instance.SoundSE("GO_b");
         PlayerPrefs.SetInt("PICTURE13", 1);
+        PlayerPrefs.SetInt("PIC_NEW", 1);
 
         SendAnalytics("GO");
     }
@@ -134,6 +136,7 @@ public class Stage10Manager : MonoBehaviour
         uiManager.NumberCheck(1);
         // ITEM10 records that the bear has been found.
         PlayerPrefs.SetInt("ITEM10", 1);
+        PlayerPrefs.SetInt("ITEM_NEW", 1);
     }
 
     public void TapToilet4()

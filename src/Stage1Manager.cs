@@ -121,6 +121,7 @@ public class Stage1Manager : MonoBehaviour
         AudioManager.instance.SoundSE("CL_a");
         // The gallery reads PICTURE1 to show the earned picture.
         PlayerPrefs.SetInt("PICTURE1", 1);
+        PlayerPrefs.SetInt("PIC_NEW", 1);
 
         SendAnalytics("CL");
 
