@@ -31,7 +31,8 @@ static class Program
         {
             var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0) continue;
-            Command(words[0], words.Skip(1).ToArray());
+            try { Command(words[0], words.Skip(1).ToArray()); }
+            catch (FormatException e) { Engine.Log($"{line}: {e.Message}"); }
             Engine.Flush();
         }
     }
@@ -97,7 +98,8 @@ static class Program
         var line = new StringBuilder(indent + t.name);
         foreach (var c in t.gameObject.Components)
         {
-            if (c is Text text) line.Append($" \"{text.text.Replace("\n", "\\n")}\"" + (text.font ? " font " + text.font : ""));
+            if (c is Text text) line.Append($" \"{text.text.Replace("\n", "\\n")}\"" + (text.font ? " font " + text.font : "")
+                + (text.fontSize > 0 ? " size " + text.fontSize : ""));
             if (c is Image image && image.sprite) line.Append(" sprite " + image.sprite);
             if (c is Behaviour b && !b.enabled) line.Append($" [{c.GetType().Name} off]");
         }

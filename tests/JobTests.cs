@@ -101,7 +101,7 @@ public class JobTests
             "tap TapPolicyOkBtn", "show", "tap TapPictureLibraryBtn");
         var s = Shows(output);
         Assert.Equal("albumText \"albumTextText[2]\" font zhFont", Line(s[0], "albumText"));
-        Assert.Equal("bossSerif \"cnText\" font zhFont", Line(s[1], "bossSerif"));
+        Assert.Equal("bossSerif \"cnText\" font zhFont size 50", Line(s[1], "bossSerif"));
         Assert.Equal(3, Regex.Matches(output, "open URL: ").Count);
         Assert.Null(Line(s[2], "appsPanel"));
         Assert.Equal("policyHeaderText \"policyHeaderTextText[1]\"", Line(s[2], "policyHeaderText"));
