@@ -4,9 +4,9 @@ using Xunit;
 using static Run;
 
 /// <summary>
-/// One test a job of ../shared/JOBS.md through the host, then the branches the jobs rest on.
+/// One test for each thing the game does, through the host, then the branches those rest on.
 /// </summary>
-public class JobTests
+public class GameTests
 {
     const string Clear1 = "tap TapBucket1\nwait 8";
 
