@@ -92,11 +92,11 @@ public class FooterAreaManager : MonoBehaviour
         //サウンドアイコンに変更を反映する
         if (AudioManager.pause == false)
         {
-            soundBtn.GetComponent<Image>().sprite = soundOn;
+            soundBtn.sprite = soundOn;
         }
         else if (AudioManager.pause == true)
         {
-            soundBtn.GetComponent<Image>().sprite = soundOff;
+            soundBtn.sprite = soundOff;
         }
 
         //NEW表示をPリングから取得する
@@ -297,8 +297,7 @@ public class FooterAreaManager : MonoBehaviour
 
         // policyTextFile is set only in TapSettingBtn, so the settings panel must be opened before
         // this button is used.
-        string setText = policyTextFile.text;
-        policyText.text = setText;
+        policyText.text = policyTextFile.text;
 
         policyPanel.SetActive(true);
     }

@@ -51,9 +51,7 @@ public class Stage1Manager : MonoBehaviour
         // navi1 ends the first hint once the UI manager reports the right-side tap.
         if (!navi1)
         {
-            var tutorialNavi1 = uiManager.CheckRightTap();
-
-            if (tutorialNavi1)
+            if (uiManager.CheckRightTap())
                 navi1 = true;
         }
     }
