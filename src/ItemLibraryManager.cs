@@ -143,18 +143,18 @@ public class ItemLibraryManager : MonoBehaviour
 
         string nameText = itemDatabase[itemID][1];
         string statusText = itemDatabase[itemID][2];
-        string imageNo = itemDatabase[itemID][3];
+        string imageName = itemDatabase[itemID][3];
 
-        OpenItem(nameText, statusText, imageNo);
+        OpenItem(nameText, statusText, imageName);
 
         AudioManager.instance.SoundSE("s_get");
     }
 
-    void OpenItem(string nameText, string statusText, string imageNo)
+    void OpenItem(string nameText, string statusText, string imageName)
     {
         itemNameText.text = nameText;
         itemStatusText.text = statusText;
-        itemImage.sprite = Resources.Load<Sprite>("Item/" + imageNo);
+        itemImage.sprite = Resources.Load<Sprite>("Item/" + imageName);
     }
 
 

@@ -26,7 +26,7 @@ public class OpeningManager : MonoBehaviour
     public GameObject sweat2;
     public GameObject returnBtn;
 
-    int opend;
+    int firstOpen;
     bool otsuWalk;
     bool otsuRun;
     bool bossAway;
@@ -38,9 +38,9 @@ public class OpeningManager : MonoBehaviour
     {
         // FirstOpen is 0 until the return button has been tapped once. On later plays the button
         // is shown from the start, so the cutscene can be skipped.
-        opend = PlayerPrefs.GetInt("FirstOpen");
+        firstOpen = PlayerPrefs.GetInt("FirstOpen");
 
-        if (opend == 1)
+        if (firstOpen == 1)
         {
             returnBtn.SetActive(true);
         } else
@@ -163,7 +163,7 @@ public class OpeningManager : MonoBehaviour
     public void TapReturnBtn()
     {
         // The first run goes straight to Stage1; later runs go to the stage select screen.
-        if(opend == 0)
+        if(firstOpen == 0)
         {
             SceneManager.LoadScene("Stage1");
         } else

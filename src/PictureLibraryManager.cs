@@ -202,8 +202,8 @@ public class PictureLibraryManager : MonoBehaviour
         dialogPanel.SetActive(true);
         // Column 1 is the status text and column 2 the sprite name under Resources/Picture.
         string text = pictureDatabase[pictureID][1];
-        string number = pictureDatabase[pictureID][2];
-        OpenItem(text, number);
+        string imageName = pictureDatabase[pictureID][2];
+        OpenPicture(text, imageName);
 
         AudioManager.instance.SoundSE("s_get");
     }
@@ -261,9 +261,9 @@ public class PictureLibraryManager : MonoBehaviour
         AudioManager.instance.SoundSE("s_OK");
     }
 
-    void OpenItem(string statusText, string imageNo)
+    void OpenPicture(string statusText, string imageName)
     {
         pictureStatusText.text = statusText;
-        pictureImage.sprite = Resources.Load<Sprite>("Picture/" + imageNo);
+        pictureImage.sprite = Resources.Load<Sprite>("Picture/" + imageName);
     }
 }

@@ -8,24 +8,24 @@ using UnityEngine.EventSystems;
 public class Stage10_Item1 : MonoBehaviour
     , IBeginDragHandler, IDragHandler, IEndDragHandler
 {
-    Vector3 startR;
-    RectTransform r;
+    Vector3 startPos;
+    RectTransform rectTransform;
     bool inBoss2;
 
     public void OnBeginDrag(PointerEventData e)
     {
-        r = GetComponent<RectTransform>();
+        rectTransform = GetComponent<RectTransform>();
         // The start position is saved on each drag so a miss returns the item where the drag
         // began.
-        startR = r.localPosition;
+        startPos = rectTransform.localPosition;
     }
 
     public void OnDrag(PointerEventData e)
     {
-        Vector3 iniPos = Input.mousePosition;
+        Vector3 mousePos = Input.mousePosition;
         // A z of 10 sets the distance from the camera used by ScreenToWorldPoint.
-        iniPos.z = 10;
-        transform.position = Camera.main.ScreenToWorldPoint(iniPos);
+        mousePos.z = 10;
+        transform.position = Camera.main.ScreenToWorldPoint(mousePos);
     }
 
     public void OnEndDrag(PointerEventData e)
@@ -41,7 +41,7 @@ public class Stage10_Item1 : MonoBehaviour
         }
         else
         {
-            r.localPosition = startR;
+            rectTransform.localPosition = startPos;
         }
     }
 

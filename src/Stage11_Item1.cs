@@ -8,21 +8,21 @@ using UnityEngine.EventSystems;
 public class Stage11_Item1 : MonoBehaviour
     , IBeginDragHandler, IDragHandler, IEndDragHandler
 {
-    Vector3 startR;
-    RectTransform r;
+    Vector3 startPos;
+    RectTransform rectTransform;
     bool inDrum, inTaiko;
 
     public void OnBeginDrag(PointerEventData e)
     {
-        r = GetComponent<RectTransform>();
-        startR = r.localPosition;
+        rectTransform = GetComponent<RectTransform>();
+        startPos = rectTransform.localPosition;
     }
 
     public void OnDrag(PointerEventData e)
     {
-        Vector3 iniPos = Input.mousePosition;
-        iniPos.z = 10;
-        transform.position = Camera.main.ScreenToWorldPoint(iniPos);
+        Vector3 mousePos = Input.mousePosition;
+        mousePos.z = 10;
+        transform.position = Camera.main.ScreenToWorldPoint(mousePos);
     }
 
     public void OnEndDrag(PointerEventData e)
@@ -45,7 +45,7 @@ public class Stage11_Item1 : MonoBehaviour
         else
         {
             // Dropped outside both targets, the item returns to where the drag started.
-            r.localPosition = startR;
+            rectTransform.localPosition = startPos;
         }
     }
 
