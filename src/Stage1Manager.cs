@@ -38,8 +38,8 @@ public class Stage1Manager : MonoBehaviour
 
         SendAnalytics("Start");
 
-        // Tutorial hints are shown only before stage 1 has ever been cleared.
-        if (PlayerPrefs.GetInt("CLEAR", 0) < 1)
+        // Tutorial hints are shown only before this stage has ever been cleared.
+        if (PlayerPrefs.GetInt("CLEAR", 0) < thisStageNo)
         {
             navi.SetActive(true);
             StartCoroutine(Navigation1());
