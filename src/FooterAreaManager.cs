@@ -99,7 +99,7 @@ public class FooterAreaManager : MonoBehaviour
             soundBtn.sprite = soundOff;
         }
 
-        //NEW表示をPリングから取得する
+        //NEW表示をPlayerPrefsから取得する
         if (PlayerPrefs.GetInt("PIC_NEW") == 1)
         {
             picNew.SetActive(true);
