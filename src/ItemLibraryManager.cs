@@ -33,7 +33,6 @@ public class ItemLibraryManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        //言語を取得
         //言語を取得してデータベースを取得
         if (Application.systemLanguage == SystemLanguage.Japanese)
         {
