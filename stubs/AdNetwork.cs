@@ -12,8 +12,9 @@ public static class AdNetwork
     // Asks for an ad: calls loaded once it has been shown, or failed when none can be had.
     public static void Show(string ad, Action loaded = null, Action failed = null)
     {
-        Engine.Log("ad: " + ad + (Filled ? "" : " (no fill)"));
-        if (Filled) loaded?.Invoke();
+        bool filled = Filled;
+        Engine.Log("ad: " + ad + (filled ? "" : " (no fill)"));
+        if (filled) loaded?.Invoke();
         else failed?.Invoke();
     }
 
